@@ -23,8 +23,8 @@ public class Gimmick01 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // t cycles from 0 to 1081 and back, so the sine argument t * 0.03 stays within about 32
-        // radians.
+        // t counts up to 1047 and starts again: 1047 * 0.03 is within 0.01 of 10π, five whole
+        // periods, so the block goes on smoothly.
         t++;
         if (!Vertical)//Verticalがfalseの時は左右に動く
         {
@@ -40,9 +40,8 @@ public class Gimmick01 : MonoBehaviour
             RT.anchorMax = new Vector2(maxVec.x,maxVec.y+sinpuku*Mathf.Sin(t*0.03f));
         }
         
-        if(t>1080)
+        if(t>1046)
         {
-            // Resetting here jumps from sin(32.43) to sin(0), so the wrap is not seamless.
             t = 0;  //端数調整
         }
     }

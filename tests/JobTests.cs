@@ -331,6 +331,13 @@ public class JobTests : GameTest
             Assert.Equal(1f, block.anchorMax.x - block.anchorMin.x, 4);
         }
         Assert.True(blockX.Distinct().Count() > 30);
+        float last = block.anchorMin.x;
+        for (int i = 0; i < 1200; i++)
+        {
+            Headless.Frame();
+            Assert.InRange(block.anchorMin.x - last, -0.02f, 0.02f);
+            last = block.anchorMin.x;
+        }
         Assert.Equal(0f, arrowX.Min(), 4);
         Assert.Equal(0.05f, arrowX.Max(), 4);
         Assert.Equal(still, chick.localScale);
