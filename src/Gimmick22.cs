@@ -21,14 +21,14 @@ public class Gimmick22 : MonoBehaviour
 
 
     RectTransform RT_BikkuriImage;
-    GameMgrHoikuen _GameMgrHikuen;
+    GameMgrHoikuen _GameMgrHoikuen;
     void Start()
     {
         for (int i = 0; i < 4; i++)
         {
             Im_ImagePanel[i] = OBJ_ImagePanels[i].GetComponent<Image>();
             // GameMgrHoikuen has to sit on this same GameObject.
-            _GameMgrHikuen = GetComponent<GameMgrHoikuen>();
+            _GameMgrHoikuen = GetComponent<GameMgrHoikuen>();
         }
         Im_hiyokoImage = OBJ_hiyokoImage.GetComponent<Image>();
         RT_BikkuriImage = OBJ_BikkuriImage.GetComponent<RectTransform>();
@@ -42,7 +42,7 @@ public class Gimmick22 : MonoBehaviour
     IEnumerator IE_HiyokoAnimation()
     {
         // Input stays blocked for the whole sequence and is released only at the end.
-        _GameMgrHikuen.UnControlable = true;
+        _GameMgrHoikuen.UnControlable = true;
         OBJ_BikkuriImage.SetActive(true);
 
         Sound.PlaySe("bikkuri", _volume: 8);
@@ -85,7 +85,7 @@ public class Gimmick22 : MonoBehaviour
         OBJ_ImagePanels[1].SetActive(false);
         OBJ_ImagePanels[2].SetActive(false);
 
-        _GameMgrHikuen.UnControlable = false;
+        _GameMgrHoikuen.UnControlable = false;
         yield break;
     }
 

@@ -16,11 +16,11 @@ public class Gimmick23 : MonoBehaviour
     bool Uncontrol = false;
 
     [SerializeField] private GameObject OBJ_GameMgr;
-    GameMgrHoikuen _GameMgrHikuen;
+    GameMgrHoikuen _GameMgrHoikuen;
 
     void Start()
     {
-        _GameMgrHikuen = OBJ_GameMgr.GetComponent<GameMgrHoikuen>();
+        _GameMgrHoikuen = OBJ_GameMgr.GetComponent<GameMgrHoikuen>();
         Im_LeftEye = OBJ_LeftEye.GetComponent<Image>();
         Im_RightEye = OBJ_RightEye.GetComponent<Image>();
     }
@@ -60,23 +60,23 @@ public class Gimmick23 : MonoBehaviour
 
         yield return IE_EyeFlash(Im_LeftEye);
         yield return new WaitForSeconds(0.3f);
-        if (_GameMgrHikuen.SceneInt != 23) { Uncontrol = false; yield break; }
+        if (_GameMgrHoikuen.SceneInt != 23) { Uncontrol = false; yield break; }
 
         yield return IE_EyeFlash(Im_RightEye);
         yield return new WaitForSeconds(0.3f);
-        if (_GameMgrHikuen.SceneInt != 23) { Uncontrol = false; yield break; }
+        if (_GameMgrHoikuen.SceneInt != 23) { Uncontrol = false; yield break; }
 
         yield return IE_EyeFlash(Im_RightEye);
         yield return new WaitForSeconds(0.3f);
-        if (_GameMgrHikuen.SceneInt != 23) { Uncontrol = false; yield break; }
+        if (_GameMgrHoikuen.SceneInt != 23) { Uncontrol = false; yield break; }
 
         yield return IE_EyeFlash(Im_LeftEye);
         yield return new WaitForSeconds(0.3f);
-        if (_GameMgrHikuen.SceneInt != 23) { Uncontrol = false; yield break; }
+        if (_GameMgrHoikuen.SceneInt != 23) { Uncontrol = false; yield break; }
 
         yield return IE_EyeFlash(Im_RightEye);
         yield return new WaitForSeconds(0.3f);
-        if (_GameMgrHikuen.SceneInt != 23) { Uncontrol = false; yield break; }
+        if (_GameMgrHoikuen.SceneInt != 23) { Uncontrol = false; yield break; }
 
         yield return IE_EyeFlash(Im_LeftEye);
 

@@ -15,7 +15,7 @@ public class ManualWindow : MonoBehaviour
     int MaxManualPage;
     RectTransform RT_ManualPage0;
 
-    bool ManualAnimationg=false;
+    bool ManualAnimating=false;
 
     void Awake()
     {
@@ -25,7 +25,7 @@ public class ManualWindow : MonoBehaviour
 
     public void ManualButtoned()
     {
-        if (ManualAnimationg)
+        if (ManualAnimating)
         {return;}
 
         // The first tap grows page 0 from scale 0.2 to 1.0 in five 0.02 s steps. ManualPage
@@ -53,13 +53,13 @@ public class ManualWindow : MonoBehaviour
     IEnumerator IE_ManualFirst()
     {
             OBJ_ManualPanel[ManualPage].SetActive(true);
-            ManualAnimationg = true;
+            ManualAnimating = true;
             for (int i = 1; i < 6; i++)
             {
                 RT_ManualPage0.localScale=new Vector2(i*0.2f,i*0.2f);
             yield return new WaitForSeconds(0.02f);
                 }
-            ManualAnimationg = false;
+            ManualAnimating = false;
     }
   
   

@@ -27,10 +27,10 @@ public class MenuControler : MonoBehaviour
         
     }
 
-    bool MenuAnimetionPlaying=false;
+    bool MenuAnimationPlaying=false;
     public void MenuOpen()
     {
-        if(MenuAnimetionPlaying)
+        if(MenuAnimationPlaying)
         {return;}
 
         MenuWindow.SetActive(true);
@@ -40,32 +40,32 @@ public class MenuControler : MonoBehaviour
     IEnumerator IE_MenuOpen()
     {
 
-        MenuAnimetionPlaying=true;
+        MenuAnimationPlaying=true;
 
-        // Each step moves nowPas 70% of the way toward the goal, floored: 500 → 224 → 141 → 116.
+        // Each step moves nowPos 70% of the way toward the goal, floored: 500 → 224 → 141 → 116.
         // The loop then offsets it by 65% of the screen width.
-        int StartPas=500;
-        int GoalPas=106;
+        int StartPos=500;
+        int GoalPos=106;
         float speed=0.3f;
 
-        int nowPas=StartPas;
-        RT.position = new Vector2(nowPas, RT.position.y);
+        int nowPos=StartPos;
+        RT.position = new Vector2(nowPos, RT.position.y);
 
 
         for (int i = 0; i < 5; i++)
         {
 
-            nowPas=Mathf.FloorToInt(nowPas*speed + GoalPas*(1-speed));
-            RT.position = new Vector2(nowPas + Screen.width*0.65f, RT.position.y);
+            nowPos=Mathf.FloorToInt(nowPos*speed + GoalPos*(1-speed));
+            RT.position = new Vector2(nowPos + Screen.width*0.65f, RT.position.y);
 
         yield return new WaitForSeconds(0.05f);
         }
-    MenuAnimetionPlaying=false;
+    MenuAnimationPlaying=false;
     }
 
     public void MenuClose()
     {
-        if(MenuAnimetionPlaying)
+        if(MenuAnimationPlaying)
         {return;}
 
         // MenuWindow is hidden at once, but the coroutine keeps running on this object. It then
@@ -77,32 +77,32 @@ public class MenuControler : MonoBehaviour
 
     IEnumerator IE_MenuClose()
     {
-        int StartPas=106;
-        int GoalPas=500;
+        int StartPos=106;
+        int GoalPos=500;
         float speed=0.3f;
 
-        int nowPas=StartPas;
+        int nowPos=StartPos;
 
-        MenuAnimetionPlaying=true;
+        MenuAnimationPlaying=true;
 
         for (int i = 0; i < 5; i++)
         {
 
             // Eases toward 500: 106 → 381 → 464 → 489, offset by twice the screen width.
-            nowPas=Mathf.FloorToInt(nowPas*speed + GoalPas*(1-speed));
-            RT.position = new Vector2(nowPas + Screen.width*2, RT.position.y);
+            nowPos=Mathf.FloorToInt(nowPos*speed + GoalPos*(1-speed));
+            RT.position = new Vector2(nowPos + Screen.width*2, RT.position.y);
 
             yield return new WaitForSeconds(0.05f);
         }
 
         LicencesPanel.SetActive(false);
         quitPanel.SetActive(false);
-        MenuAnimetionPlaying=false;
+        MenuAnimationPlaying=false;
     }
 
     public void LicencesButton()
     {
-        if(MenuAnimetionPlaying)
+        if(MenuAnimationPlaying)
         {return;}
 
         LicencesPanel.SetActive(true);
@@ -111,7 +111,7 @@ public class MenuControler : MonoBehaviour
 
     public void TitleButton()
     {
-        if(MenuAnimetionPlaying)
+        if(MenuAnimationPlaying)
         {return;}
 
         _GameMgrHoikuen.Back_Title();
@@ -120,7 +120,7 @@ public class MenuControler : MonoBehaviour
 
     public void QuitPanelButton()
     {
-        if(MenuAnimetionPlaying)
+        if(MenuAnimationPlaying)
         {return;}
 
         quitPanel.SetActive(true);

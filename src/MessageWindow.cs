@@ -33,14 +33,14 @@ public class MessageWindow : MonoBehaviour
 
     /// <summary>
     /// TextPage counts the texts shown so far. It advances only when a fade ends, and
-    /// MessageAnimationg drops taps made during a fade.
+    /// MessageAnimating drops taps made during a fade.
     /// </summary>
     int TextPage = 0;
     int MaxTextPage;
-    bool MessageAnimationg = false;
+    bool MessageAnimating = false;
     public void MessageButtoned()
     {
-        if (MessageAnimationg)
+        if (MessageAnimating)
         { return; }
 
         // With a single text, the second tap goes straight to the fade-out, because TextPage then
@@ -68,14 +68,14 @@ public class MessageWindow : MonoBehaviour
     /// </summary>
     IEnumerator IE_MessageFirst()
     {
-        MessageAnimationg = true;
+        MessageAnimating = true;
         for (int i = 1; i < 11; i++)
         {
             Im_MessagePanel.color = new Color(0.7f, 1, 1, i * 0.06f);
             Tx_Text[0].color = new Color(0, 0, 0, i * 0.1f);
             yield return new WaitForSeconds(0.05f);
         }
-        MessageAnimationg = false;
+        MessageAnimating = false;
         TextPage++;
     }
 
@@ -84,7 +84,7 @@ public class MessageWindow : MonoBehaviour
     /// </summary>
     IEnumerator IE_Message()
     {
-        MessageAnimationg = true;
+        MessageAnimating = true;
         for (int i = 1; i < 11; i++)
         {
             Tx_Text[TextPage - 1].color = new Color(0, 0, 0, 1 - i * 0.1f);
@@ -97,14 +97,14 @@ public class MessageWindow : MonoBehaviour
             Tx_Text[TextPage].color = new Color(0, 0, 0, i * 0.1f);
             yield return new WaitForSeconds(0.05f);
         }
-        MessageAnimationg = false;
+        MessageAnimating = false;
         TextPage++;
 
     }
 
     IEnumerator IE_MessageLast()
     {
-        MessageAnimationg = true;
+        MessageAnimating = true;
 
         for (int i = 1; i < 11; i++)
         {
@@ -113,7 +113,7 @@ public class MessageWindow : MonoBehaviour
             Tx_Text[TextPage - 1].color = new Color(0, 0, 0, 1 - i * 0.1f);
             yield return new WaitForSeconds(0.05f);
         }
-        MessageAnimationg = false;
+        MessageAnimating = false;
 
         // The manual is activated before ManualButtoned so that its Awake has run and it can start
         // its coroutine.

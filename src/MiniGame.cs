@@ -89,14 +89,14 @@ public class MiniGame : MonoBehaviour
         }
         // Runs on every call, so once all four flags are set, any later call, even a repeat, opens
         // the ending again.
-        bool CheckCleard = true;
+        bool CheckCleared = true;
         for (int i = 0; i < MiniGameFlag.Length; i++)
         {
             if(!MiniGameFlag[i])
-            {CheckCleard=false;}
+            {CheckCleared=false;}
         }
 
-        if(CheckCleard)
+        if(CheckCleared)
         {
             _GameMgrHoikuen.EndingOpen();
         }

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public class ShareController : MonoBehaviour
 {
-    int testcount=0;
+    int waitCount=0;
 
     public void Share()
     {
@@ -14,7 +14,7 @@ public class ShareController : MonoBehaviour
 
     public IEnumerator _Share()
     {
-        testcount = 0;
+        waitCount = 0;
         // On mobile, a relative CaptureScreenshot name is written under persistentDataPath, which
         // is why this path is polled.
         string imgPath = Application.persistentDataPath + "/image.png";
@@ -34,12 +34,12 @@ public class ShareController : MonoBehaviour
         while (true) {
             // The capture is written later than this call. The loop polls up to 10 times, each 0.1
             // s plus a frame, about 1 s in all, and then shares without an image.
-            if (File.Exists(imgPath)|| testcount>=10) break;
+            if (File.Exists(imgPath)|| waitCount>=10) break;
 
         Debug.Log(File.Exists(imgPath));
             yield return new WaitForSeconds(0.1f);
 
-            testcount++;
+            waitCount++;
             yield return null;
         }
 
