@@ -1031,15 +1031,15 @@ public class GameMgrHoikuen : MonoBehaviour {
     /// alone and clears the selection to -1. Calling it with -1 while something is selected just
     /// deselects; calling it with -1 when nothing is selected would index the window list with -1.
     /// </summary>
-    public void ItemButton(int ItemButton) {
-        if (ItemInt != ItemButton) { 
-            ItemInt = ItemButton;
+    public void ItemButton(int ItemButtonNum) {
+        if (ItemInt != ItemButtonNum) { 
+            ItemInt = ItemButtonNum;
         }
         else {
             for (int i = 0; i < ItemCount; i++) {
                 OBJ_ItemWindows_Panel[i].SetActive(false);
             }
-            OBJ_ItemWindows_Panel[ItemButton].SetActive(true);
+            OBJ_ItemWindows_Panel[ItemButtonNum].SetActive(true);
             ItemInt = -1;
 
         }
@@ -1063,51 +1063,50 @@ public class GameMgrHoikuen : MonoBehaviour {
     /// those lists need an entry at every index that can reach that status. UnUsable greys the item
     /// out, makes its button non-interactable and clears the selection.
     /// </summary>
-    public void ItemStatusChange(int ItemInt, ItemStatus IS) {
-        Items[ItemInt] = IS;
+    public void ItemStatusChange(int ChangingItemNum, ItemStatus IS) {
+        Items[ChangingItemNum] = IS;
 
-        switch (Items[ItemInt]) {
+        switch (Items[ChangingItemNum]) {
             case ItemStatus.UnGet:
-                OBJ_ItemButtons_Panel[ItemInt].SetActive(false);
+                OBJ_ItemButtons_Panel[ChangingItemNum].SetActive(false);
                 break;
             case ItemStatus.Usable1:
-                OBJ_ItemButtons_Panel[ItemInt].SetActive(true);
+                OBJ_ItemButtons_Panel[ChangingItemNum].SetActive(true);
                 // DataLoad goes through this method for every item, so the Loading guard keeps a
                 // restore from firing one pickup sound per owned item.
                 if (!Loading) {
                     Sound.PlaySe("Item", 3);
                 }
-                OBJ_ItemWindows_Panel[ItemInt].SetActive(true);
-                Im_ItemButton_Image[ItemInt].color = new Color(1f, 1f, 1f);
-                Im_ItemDisplay[ItemInt].color = new Color(1f, 1f, 1f);
-                Im_ItemButton_Panel[ItemInt].color = new Color(0.82f, 0.82f, 0.82f);
+                OBJ_ItemWindows_Panel[ChangingItemNum].SetActive(true);
+                Im_ItemButton_Image[ChangingItemNum].color = new Color(1f, 1f, 1f);
+                Im_ItemDisplay[ChangingItemNum].color = new Color(1f, 1f, 1f);
+                Im_ItemButton_Panel[ChangingItemNum].color = new Color(0.82f, 0.82f, 0.82f);
                 break;
             case ItemStatus.Usable2:
-                OBJ_ItemButtons_Panel[ItemInt].SetActive(true);
-                Im_ItemButton_Image[ItemInt].color = new Color(1f, 1f, 1f);
-                Im_ItemDisplay[ItemInt].color = new Color(1f, 1f, 1f);
-                Im_ItemButton_Panel[ItemInt].color = new Color(0.82f, 0.82f, 0.82f);
-                Im_ItemButton_Image[ItemInt].sprite = SecondItemDisplay[ItemInt];
-                Im_ItemDisplay[ItemInt].sprite = SecondItemDisplay[ItemInt];
+                OBJ_ItemButtons_Panel[ChangingItemNum].SetActive(true);
+                Im_ItemButton_Image[ChangingItemNum].color = new Color(1f, 1f, 1f);
+                Im_ItemDisplay[ChangingItemNum].color = new Color(1f, 1f, 1f);
+                Im_ItemButton_Panel[ChangingItemNum].color = new Color(0.82f, 0.82f, 0.82f);
+                Im_ItemButton_Image[ChangingItemNum].sprite = SecondItemDisplay[ChangingItemNum];
+                Im_ItemDisplay[ChangingItemNum].sprite = SecondItemDisplay[ChangingItemNum];
                 break;
             case ItemStatus.Usable3:
-                OBJ_ItemButtons_Panel[ItemInt].SetActive(true);
-                Im_ItemButton_Image[ItemInt].color = new Color(1f, 1f, 1f);
-                Im_ItemDisplay[ItemInt].color = new Color(1f, 1f, 1f);
-                Im_ItemButton_Panel[ItemInt].color = new Color(0.82f, 0.82f, 0.82f);
-                Im_ItemButton_Image[ItemInt].sprite = ThirdItemDisplay[ItemInt];
-                Im_ItemDisplay[ItemInt].sprite = ThirdItemDisplay[ItemInt];
+                OBJ_ItemButtons_Panel[ChangingItemNum].SetActive(true);
+                Im_ItemButton_Image[ChangingItemNum].color = new Color(1f, 1f, 1f);
+                Im_ItemDisplay[ChangingItemNum].color = new Color(1f, 1f, 1f);
+                Im_ItemButton_Panel[ChangingItemNum].color = new Color(0.82f, 0.82f, 0.82f);
+                Im_ItemButton_Image[ChangingItemNum].sprite = ThirdItemDisplay[ChangingItemNum];
+                Im_ItemDisplay[ChangingItemNum].sprite = ThirdItemDisplay[ChangingItemNum];
                 break;
             case ItemStatus.UnUsable:
-                OBJ_ItemButtons_Panel[ItemInt].SetActive(true);
-                Bt_ItemButton[ItemInt].interactable = false;
-                Im_ItemButton_Image[ItemInt].color = new Color (0.2f, 0.2f, 0.2f);
-                Im_ItemDisplay[ItemInt].color = new Color(0.5f, 0.5f, 0.5f);
-                Im_ItemButton_Panel[ItemInt].color = new Color(0.2f, 0.2f, 0.2f);
-                // this.ItemInt is the selected-item field; the parameter of the same name hides it
-                // here. Resetting it to -1 means an item that was used up stays no longer
+                OBJ_ItemButtons_Panel[ChangingItemNum].SetActive(true);
+                Bt_ItemButton[ChangingItemNum].interactable = false;
+                Im_ItemButton_Image[ChangingItemNum].color = new Color (0.2f, 0.2f, 0.2f);
+                Im_ItemDisplay[ChangingItemNum].color = new Color(0.5f, 0.5f, 0.5f);
+                Im_ItemButton_Panel[ChangingItemNum].color = new Color(0.2f, 0.2f, 0.2f);
+                // Resetting the selection to -1 means an item that was used up stays no longer
                 // selected.
-                this.ItemInt = -1;
+                ItemInt = -1;
                 break;
         }
 

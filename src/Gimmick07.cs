@@ -11,7 +11,7 @@ public class Gimmick07 : MonoBehaviour
 
     int[] GimmickStatus;
     int[] GimmickAnswer;
-    Text[] TS;
+    Text[] Tx;
     int GimmickNum;
 
     // Start is called before the first frame update
@@ -22,7 +22,7 @@ public class Gimmick07 : MonoBehaviour
 
         GimmickStatus = new int[GimmickNum];
         GimmickAnswer = new int[GimmickNum];
-        TS = new Text[GimmickNum];
+        Tx = new Text[GimmickNum];
 
         // Requires at least four entries in OBJ_Gimmicks.
         GimmickAnswer[0] = 4;
@@ -34,9 +34,9 @@ public class Gimmick07 : MonoBehaviour
 
         for (int i = 0; i < GimmickNum; i++)
         {
-            TS[i] = OBJ_Gimmicks[i].GetComponent<Text>();
+            Tx[i] = OBJ_Gimmicks[i].GetComponent<Text>();
             // Text starts blank although the state is 0, so the first press shows 1.
-            TS[i].text = "";
+            Tx[i].text = "";
         }
     }
 
@@ -59,7 +59,7 @@ public class Gimmick07 : MonoBehaviour
             GimmickStatus[GBInt] = 1;
         }
 
-        TS[GBInt].text = GimmickStatus[GBInt].ToString();
+        Tx[GBInt].text = GimmickStatus[GBInt].ToString();
 
         if (GimmickStatus[0] == GimmickAnswer[0] && GimmickStatus[1] == GimmickAnswer[1] && GimmickStatus[2] == GimmickAnswer[2] && GimmickStatus[3] == GimmickAnswer[3])
         {

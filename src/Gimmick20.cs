@@ -11,7 +11,7 @@ public class Gimmick20 : MonoBehaviour
 
     int[] GimmickStatus;
     int[] GimmickAnswer;
-    Text[] TS;
+    Text[] Tx;
     int GimmickNum;
 
     // Start is called before the first frame update
@@ -22,7 +22,7 @@ public class Gimmick20 : MonoBehaviour
 
         GimmickStatus = new int[GimmickNum];
         GimmickAnswer = new int[GimmickNum];
-        TS = new Text[GimmickNum];
+        Tx = new Text[GimmickNum];
 
         // Three answers are set, so OBJ_Gimmicks needs at least three entries.
         GimmickAnswer[0] = 2;
@@ -33,9 +33,9 @@ public class Gimmick20 : MonoBehaviour
 
         for (int i = 0; i < GimmickNum; i++)
         {
-            TS[i] = OBJ_Gimmicks[i].GetComponent<Text>();
+            Tx[i] = OBJ_Gimmicks[i].GetComponent<Text>();
             // Text starts blank while the state is 0; a press then shows 1.
-            TS[i].text = "";
+            Tx[i].text = "";
         }
     }
 
@@ -57,7 +57,7 @@ public class Gimmick20 : MonoBehaviour
             GimmickStatus[GBInt] = 0;
         }
 
-        TS[GBInt].text = GimmickStatus[GBInt].ToString();
+        Tx[GBInt].text = GimmickStatus[GBInt].ToString();
 
         // Only three pieces are compared, and this runs after every press.
         if (GimmickStatus[0] == GimmickAnswer[0] && GimmickStatus[1] == GimmickAnswer[1] && GimmickStatus[2] == GimmickAnswer[2])

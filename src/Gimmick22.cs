@@ -45,7 +45,7 @@ public class Gimmick22 : MonoBehaviour
         _GameMgrHoikuen.UnControlable = true;
         OBJ_BikkuriImage.SetActive(true);
 
-        Sound.PlaySe("bikkuri", _volume: 8);
+        Sound.PlaySe("bikkuri", channel: 8);
 
 
         // Eleven steps raise both anchors by 0.01 each, 0.11 in all. The last step holds for 0.55
@@ -71,7 +71,7 @@ public class Gimmick22 : MonoBehaviour
         // … 0. i stops at 2 so that i+1 stays within the four panels.
         for (int i = 0; i < 3; i++)
         {
-            Sound.PlaySe("ChickCrying", _volume: 5);
+            Sound.PlaySe("ChickCrying", channel: 5);
             for (int j = 0; j < 6; j++)
             {
                 Im_ImagePanel[i].color = new Color(1, 1, 1, 1 - j * 0.2f);
@@ -101,7 +101,7 @@ public class Gimmick22 : MonoBehaviour
     IEnumerator IE_HiyokoImage()
     {
         HiyokoImaging = true;
-        Sound.PlaySe("ChickCrying", _volume: 5);
+        Sound.PlaySe("ChickCrying", channel: 5);
 
         // Alpha rises from 0 to 1 in steps of 0.1 over about 0.55 s, holds for 1 s, then falls
         // back to 0.

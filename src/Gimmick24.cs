@@ -80,7 +80,7 @@ public class Gimmick24 : MonoBehaviour
 
     public void GimmickButton(int GBInt)
     {
-        Sound.PlaySe("ButtonPushed", _volume: 7);
+        Sound.PlaySe("ButtonPushed", channel: 7);
         // Wraps back to 0 after GimmickStatusMax - 1, which with the default of 4 gives 0, 1, 2,
         // 3, 0. A state above 3 matches no case and keeps the previous image.
         GimmickStatus[GBInt] = (GimmickStatus[GBInt] + 1) % GimmickStatusMax;

@@ -58,7 +58,7 @@ public class MiniGame : MonoBehaviour
                 {
                 ImageMaru[0].SetActive(true);
                 MiniGameFlag[0]=true;
-                    Sound.PlaySe("pinpon",_volume:-1);
+                    Sound.PlaySe("pinpon",channel:-1);
             }
             }break;
             case 1:{
@@ -66,7 +66,7 @@ public class MiniGame : MonoBehaviour
                 {
                 ImageMaru[1].SetActive(true);
                 MiniGameFlag[1]=true;
-                    Sound.PlaySe("pinpon",_volume:-1);
+                    Sound.PlaySe("pinpon",channel:-1);
             }
             }break;
             case 2:{
@@ -74,7 +74,7 @@ public class MiniGame : MonoBehaviour
                 {
                 ImageMaru[2].SetActive(true);
                 MiniGameFlag[2]=true;
-                    Sound.PlaySe("pinpon",_volume:-1);
+                    Sound.PlaySe("pinpon",channel:-1);
             }
             }break;
 
@@ -83,7 +83,7 @@ public class MiniGame : MonoBehaviour
                 {
                 ImageMaru[3].SetActive(true);
                 MiniGameFlag[3]=true;
-                Sound.PlaySe("pinpon",_volume:-1);
+                Sound.PlaySe("pinpon",channel:-1);
             }}break;
         
         }

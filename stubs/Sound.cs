@@ -35,16 +35,16 @@ public static class Sound
 
     public static void BGMVolume(float volume) => bgmVolume = volume;
 
-    /// <summary>Plays a sound effect on channel _volume (-1: any channel) at that channel's volume.</summary>
-    public static void PlaySe(string key, int _volume = -1)
+    /// <summary>Plays a sound effect on a channel (-1: any channel) at that channel's volume.</summary>
+    public static void PlaySe(string key, int channel = -1)
     {
         if (!Ses.TryGetValue(key, out string clip))
         {
             Debug.LogWarning("Sound: no SE '" + key + "'");
             return;
         }
-        float volume = SeVolumes.TryGetValue(_volume, out float v) ? v : 1f;
-        Debug.Log("Sound: SE " + key + " (" + clip + ") channel " + _volume + " volume " + volume);
+        float volume = SeVolumes.TryGetValue(channel, out float v) ? v : 1f;
+        Debug.Log("Sound: SE " + key + " (" + clip + ") channel " + channel + " volume " + volume);
     }
 
     public static void SEVolume(float volume, int channel) => SeVolumes[channel] = volume;
