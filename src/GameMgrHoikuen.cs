@@ -1312,7 +1312,6 @@ public class GameMgrHoikuen : MonoBehaviour {
     public int CalcPercent_MG(bool PercentTrue_NumFalse) {
 
             float Count = 0;
-        int returnValue;
 
         for (int i = 0; i < _MiniGame.MiniGameFlag.Length; i++) {
             if (_MiniGame.MiniGameFlag[i]) {
@@ -1321,12 +1320,11 @@ public class GameMgrHoikuen : MonoBehaviour {
         }
 
         if (PercentTrue_NumFalse) {
-            returnValue = Mathf.FloorToInt(Count / _MiniGame.MiniGameFlag.Length * 100f);
+            return Mathf.FloorToInt(Count / _MiniGame.MiniGameFlag.Length * 100f);
         }
         else {
-            returnValue = Mathf.FloorToInt(Count);
+            return Mathf.FloorToInt(Count);
         }
-        return returnValue;
 
 
     }
@@ -1531,7 +1529,7 @@ public class GameMgrHoikuen : MonoBehaviour {
         ItemsInt = ES2.LoadArray<int>("SaveData" + "?tag=" + "ItemsInt");
 
         for(int i = 0; i < ItemCount; i++) {
-            Items[i] = (ItemStatus)System.Enum.ToObject(typeof(ItemStatus), ItemsInt[i]);
+            Items[i] = (ItemStatus)ItemsInt[i];
             ItemStatusChange(i, Items[i]);
             // ItemStatusChange opens the window for a Usable1 item; closing it right away keeps a
             // restore from popping up item windows.

@@ -7,11 +7,7 @@ public class getProperFontSize : MonoBehaviour
 
     void Start()
     {
-        Text _this = GetComponent<Text>();
-
-        int x = Screen.height;
-
         // 7行分表示したい場合、NLineを７にして使用
-        _this.fontSize = x / NLines / 4;
+        GetComponent<Text>().fontSize = Screen.height / NLines / 4;
     }
 }
